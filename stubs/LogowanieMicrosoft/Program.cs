@@ -52,7 +52,9 @@ namespace LogowanieMicrosoft
 			{
 				using (RSA rsa = RSA.Create(2048))
 				{
-					CertificateRequest zadanie = new CertificateRequest("CN=" + Host, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+					// Losowe OU daje każdemu certyfikatowi inną nazwę pliku w magazynie Mono (skrót nazwy
+					// podmiotu), więc cert-sync zastępuje certyfikat z innej kopii projektu, zamiast go gubić.
+					CertificateRequest zadanie = new CertificateRequest("CN=" + Host + ", OU=" + Guid.NewGuid().ToString("N"), rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 					SubjectAlternativeNameBuilder nazwy = new SubjectAlternativeNameBuilder();
 					nazwy.AddDnsName(Host);
 					zadanie.CertificateExtensions.Add(nazwy.Build());
