@@ -9,7 +9,8 @@ cd "$(dirname "$0")"
 port="${PORT_LOGOWANIA:-18443}"
 certyfikat=stubs/LogowanieMicrosoft/certyfikat
 procesy=()
-trap 'kill "${procesy[@]}" 2>/dev/null; wait' EXIT
+ekran=
+trap 'kill "${procesy[@]}" 2>/dev/null; wait; rm -f "$ekran"' EXIT
 
 if [ -z "$DISPLAY" ]; then
 	ekran=$(mktemp)

@@ -9,20 +9,8 @@ namespace TestWysylkiOFFICE365.Tests
 	/// <summary>
 	/// Okno główne: start (zadanie 1), parametry domyślne (zadanie 2) i przycisk "Test" (zadanie 3).
 	/// </summary>
-	public class OknoGlowneTesty : IDisposable
+	public class OknoGlowneTesty : PlikUstawienTymczasowy
 	{
-		private readonly string _plik = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-
-		public OknoGlowneTesty()
-		{
-			Ustawienia.Plik = _plik;
-		}
-
-		public void Dispose()
-		{
-			File.Delete(_plik);
-		}
-
 		private static T Kontrolka<T>(Form pOkno, string pNazwa) where T : Control
 		{
 			return (T)pOkno.Controls.Find(pNazwa, true)[0];

@@ -11,20 +11,8 @@ namespace TestWysylkiOFFICE365.Tests
 	/// <summary>
 	/// Plik ustawień (zadanie 4) i reguły, na których się opiera.
 	/// </summary>
-	public class UstawieniaTesty : IDisposable
+	public class UstawieniaTesty : PlikUstawienTymczasowy
 	{
-		private readonly string _plik = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-
-		public UstawieniaTesty()
-		{
-			Ustawienia.Plik = _plik;
-		}
-
-		public void Dispose()
-		{
-			File.Delete(_plik);
-		}
-
 		[Fact]
 		public void ZapisIOdczytPrzywracajaWartosciISzyfrujaSekrety()
 		{

@@ -113,11 +113,12 @@ namespace LogowanieMicrosoft
 		private static string Odpowiedz(string pNaglowki, string pTresc)
 		{
 			string[] wiersz = pNaglowki.Split("\r\n")[0].Split(' ');
-			string[] segmenty = wiersz[1].Split('?')[0].Split('/');
+			string sciezka = wiersz[1].Split('?')[0];
+			string[] segmenty = sciezka.Split('/');
 			bool tokenowe = wiersz[0] == "POST" && segmenty.Length == 5 && segmenty[1].Length > 0 && segmenty[2] == "oauth2" && segmenty[3] == "v2.0" && segmenty[4] == "token";
 			if (!tokenowe)
 			{
-				return Json("404 Not Found", "{\"error\":\"not_found\",\"error_description\":\"Nieznany adres: " + wiersz[1].Split('?')[0] + "\"}");
+				return Json("404 Not Found", "{\"error\":\"not_found\",\"error_description\":\"Nieznany adres: " + sciezka + "\"}");
 			}
 			NameValueCollection pola = HttpUtility.ParseQueryString(pTresc);
 			if (pola["grant_type"] != "client_credentials" || String.IsNullOrEmpty(pola["client_id"]) || String.IsNullOrEmpty(pola["client_secret"]))
