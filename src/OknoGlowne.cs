@@ -81,7 +81,7 @@ namespace TestWysylkiOFFICE365
 			InitializeComponent();
 			// The stream is disposed right after the Icon is built; the 16x16 size picks that
 			// frame from the icon resource.
-			using (MemoryStream strumień = new MemoryStream(global::TestWysylkiOFFICE365.Properties.Resources.PP20))
+			using (MemoryStream strumień = new MemoryStream(Resources.PP20))
 			{
 				base.Icon = new Icon(strumień, 16, 16);
 			}
@@ -99,17 +99,13 @@ namespace TestWysylkiOFFICE365
 					MessageBox.Show(this, "Błąd wczytywania ustawień: " + exception.Message, "Ustawienia nie zostały wczytane", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			Type typeFromHandle = typeof(AuthenticationMethods);
-			AuthenticationMethods[] values = (AuthenticationMethods[])Enum.GetValues(typeFromHandle);
-			foreach (AuthenticationMethods item in values)
+			foreach (AuthenticationMethods metoda in Enum.GetValues(typeof(AuthenticationMethods)))
 			{
-				_authenticationMethods.Items.Add(item);
+				_authenticationMethods.Items.Add(metoda);
 			}
-			Type typeFromHandle2 = typeof(SslStartupMode);
-			SslStartupMode[] values2 = (SslStartupMode[])Enum.GetValues(typeFromHandle2);
-			foreach (SslStartupMode item2 in values2)
+			foreach (SslStartupMode tryb in Enum.GetValues(typeof(SslStartupMode)))
 			{
-				_sslStartupMode.Items.Add(item2);
+				_sslStartupMode.Items.Add(tryb);
 			}
 			// Bindings are added only after the combo boxes are filled, so SelectedItem can match
 			// a value from the settings.
@@ -220,9 +216,9 @@ namespace TestWysylkiOFFICE365
 				await mailer.SendAsync();
 				Console.WriteLine("Wiadomość została wysłana!");
 			}
-			catch (Exception causedBy)
+			catch (Exception ex)
 			{
-				DodajLog(causedBy.ToString());
+				DodajLog(ex.ToString());
 				DodajLog("PODCZAS TESTU WYSTĄPIŁ BŁĄD!");
 			}
 			finally
