@@ -305,8 +305,7 @@ namespace TestWysylkiOFFICE365
 			// rebuilt at every read without being stored.
 			using (SHA256 sha256 = SHA256.Create())
 			{
-				byte[] hash = sha256.ComputeHash(Encoding.UTF8.GetBytes(klucz));
-				return hash;
+				return sha256.ComputeHash(Encoding.UTF8.GetBytes(klucz));
 			}
 		}
 
